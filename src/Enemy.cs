@@ -27,7 +27,7 @@ public class Enemy : MonoBehaviour {
 			if (PlayerTransform)
 			{
 				Vector3 direction = PlayerTransform.position - transform.position;
-				Quaternion Rotations = Quaternion.LookRotation(direction, Vector3.up);
+				Quaternion Rotations = Quaternion.LookRotation(Vector3.forward, direction);
 				Rotations.x = 0;
 				Rotations.y = 0;
 

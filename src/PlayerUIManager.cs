@@ -18,6 +18,7 @@ public class PlayerUIManager : MonoBehaviour {
 	void Start () {
 
 		BC2D = GetComponent<BoxCollider2D>();
+		Player.buttonScore = 0;
 		Key.SetActive(true);
 		DoorLock.SetActive(true);
 		DoorText.gameObject.SetActive(false);
@@ -44,7 +45,6 @@ public class PlayerUIManager : MonoBehaviour {
 		if(Other.gameObject.tag == "Enemy"){
 			
 			
-			// Reloading the scene keeps the static Player.buttonScore value.
 			Application.LoadLevel(Application.loadedLevel);
 		}
 

@@ -51,7 +51,7 @@ public class JobTests
 		Put(0, -8);
 		Put(0, -5);
 		True(Animator("Enemy").bools["hasTarget"]);
-		Equal(-.4, G("Enemy").transform.rotation.z, 2);
+		Equal(.19, G("Enemy").transform.rotation.z, 2);
 		Put(0, 0);
 		Equal(-9.9, At("Enemy").y, 3);
 	}
@@ -81,7 +81,8 @@ public class JobTests
 		True(Shown("WinText") && !Shown("Key") && !Shown("DoorLock"));
 		Put(3, 0);
 		Put(2, -10);
-		True(Shown("Key") && Player.buttonScore == 1);
+		Play("");
+		True(Shown("Key") && Player.buttonScore == 0);
 	}
 
 	[Fact]
