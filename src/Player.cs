@@ -36,23 +36,22 @@ public class Player : MonoBehaviour {
 
 	void GetPlayerInput()
 	{
-		// Note x holds vertical input and y horizontal.
-		float x = Input.GetAxis("Vertical");
-		float y = Input.GetAxis("Horizontal");
+		float vertical = Input.GetAxis("Vertical");
+		float horizontal = Input.GetAxis("Horizontal");
 
-		if (x != 0 || y != 0)
+		if (vertical != 0 || horizontal != 0)
 		{
 			GetComponent<Animator>().SetBool("isWalking", true);
 		}
 		else
 			GetComponent<Animator>().SetBool("isWalking", false);
 		
-		x *= Speed;
-		y *= Speed;
+		vertical *= Speed;
+		horizontal *= Speed;
 		
 		// Relative force, so movement follows the facing set by RotateToMouse.
-		rb.AddRelativeForce(Vector2.right * y);
-		rb.AddRelativeForce(Vector2.up * x);
+		rb.AddRelativeForce(Vector2.right * horizontal);
+		rb.AddRelativeForce(Vector2.up * vertical);
 
 	}
 	
